@@ -113,7 +113,7 @@ public class Splash : MonoBehaviour
             else
             {
                 int v = PlayerPrefs.GetInt("soundImage");
-                if (v != 1)
+                if (v == 1)
                 {
                     Sound.spriteName = ("bt_blank");
                     M_OnOff.spriteName = ("bt_select");
