@@ -16,7 +16,7 @@ public static partial class Scenes
         Engine.RegisterScene("Splash", BuildSplash);
         Engine.RegisterScene("Loading", BuildLoading);
         Engine.RegisterScene("Playarea", () => BuildLevel(1));
-        Engine.RegisterScene("main", () => BuildLevel(2));
+        Engine.RegisterScene("main", () => BuildLevel(2, 3));
     }
 
     // ------------------------------------------------------------ helpers

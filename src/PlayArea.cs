@@ -582,6 +582,7 @@ public class PlayArea : MonoBehaviour
         RCCV3.KillOrStartEngine();
         PlayerBus.GetComponent<Rigidbody>().velocity = Vector3.zero;
         PassengerTxt.text = TotalPassenger.ToString();
+        TotalStop = GetComponent<Map_Level>().ParkLength;
         MistakesTxt.text = TotalMistakes.ToString();
         OnTimeStopTxt.text = TotalOnTimeStop.ToString()+"/"+TotalStop.ToString();
         TotalXP += TotalPassenger * 100;

@@ -24,7 +24,7 @@ namespace SWS
     {
         public PathManager pathContainer;
         public bool moveToPath;
-        public float speed = 4;
+        public float speed = 1.5f;
         public bool Walk_in;
         List<Transform> points;
         int next;
