@@ -10,7 +10,7 @@ public abstract class Driving : World
     protected RCC_CarControllerV3 Car => Host.Car();
 
     /// <summary>Menu, mode, vehicle and route buttons, then the loading screen, then the tutorial closed.</summary>
-    protected void Start(bool career, bool taxi, int map, int route = 1, string weather = "Day_Click", bool engineOn = true, int unlock = 5)
+    protected void Start(bool career, bool taxi, int map, int route = 1, string weather = "Day_Click", bool engineOn = true, int unlock = 5, bool closeTutorial = true)
     {
         PlayerPrefs.SetInt("AutoStart", engineOn ? 1 : 0);
         PlayerPrefs.SetInt("Map" + map + "RouteUnlock", unlock);
@@ -19,7 +19,7 @@ public abstract class Driving : World
         if (taxi) Do("Splash.Choose_Bus_Taxi_Click");
         Do(career ? "Splash.Map" + map + "RouteClick " + route : "Splash." + weather, career ? "wait 0" : "Splash.FreeModeMapClick " + map);
         Do("wait 4.2");
-        if (Play.TutorialMenu[0].enabled) Do("PlayArea.CloseTutorialClick 1");
+        if (closeTutorial && Play.TutorialMenu[0].enabled) Do("PlayArea.CloseTutorialClick 1");
     }
 
     protected int XP => Play.TotalXP;
