@@ -40,4 +40,23 @@ public abstract class Driving : World
         for (int i = 0; i < 500 && Car.speed > 0; i++) Do("wait 0.02");
         Do("brake 0", "wait 0.1");
     }
+
+    /// <summary>At a stop: opens the door, waits for the boarding to end, closes it and waits to be freed.</summary>
+    protected void ServeStop()
+    {
+        Do("PlayArea.DoorClick");
+        for (int i = 0; i < 300 && !Play.Door.enabled; i++) Do("wait 0.1");
+        Do("PlayArea.DoorClick", "wait 2.1");
+    }
+
+    /// <summary>Drives the whole route, stop by stop, until the win panel opens.</summary>
+    protected void DriveRoute()
+    {
+        Do("PlayArea.SeatbeltClick", "wait 0.5");
+        for (int stop = 0; stop < 8 && !Play.RouteCompleted.enabled; stop++)
+        {
+            DriveToStop(0.4f);
+            if (Play.Door.enabled) ServeStop(); else Do("wait 0.6");
+        }
+    }
 }
