@@ -17,7 +17,7 @@ public class UIButton : MonoBehaviour { }
 public abstract class UITweener : MonoBehaviour
 {
     public float duration = 1;
-    public float factor;
+    float factor;
     float direction;
 
     public void PlayForward() { Play(1); }

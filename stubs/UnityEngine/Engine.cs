@@ -9,7 +9,7 @@ namespace UnityEngine
 {
     public static class Engine
     {
-        internal sealed class Routine
+        sealed class Routine
         {
             internal MonoBehaviour owner; internal IEnumerator it; internal string name;
             internal object wait; internal double until; internal long frame; internal bool done;
@@ -209,7 +209,7 @@ namespace UnityEngine
             var r = new Routine { owner = owner, it = it, name = name };
             routines.Add(r);
             Advance(r);
-            return new Coroutine { routine = r };
+            return new Coroutine();
         }
 
         static void Advance(Routine r)
@@ -231,7 +231,6 @@ namespace UnityEngine
                 case WaitForSeconds _: return time >= r.until - 1e-6;
                 case AsyncOperation op: return op.isDone;
                 case WWW www: return www.isDone;
-                case Coroutine c: return c.routine.done;
                 default: return true;
             }
         }
