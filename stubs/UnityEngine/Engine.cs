@@ -104,12 +104,11 @@ namespace UnityEngine
             foreach (Transform child in root.transform.children.ToArray()) ActivateTree(child.gameObject);
         }
 
+        /// <summary>OnDisable, and routines and invokes stopped, for every script under root that was active.</summary>
         static void DeactivateTree(GameObject root)
         {
-            if (!root.active && root.transform.parentT != null) return;
             foreach (Component c in root.components.ToArray())
-                if (c is MonoBehaviour mb && mb.awoken && mb.enabled) { Send(mb, "OnDisable"); Halt(mb); }
-                else if (c is MonoBehaviour m) Halt(m);
+                if (c is MonoBehaviour mb) { if (mb.awoken && mb.enabled) Send(mb, "OnDisable"); Halt(mb); }
             foreach (Transform child in root.transform.children.ToArray())
                 if (child.gameObject.active) DeactivateTree(child.gameObject);
         }
@@ -117,7 +116,7 @@ namespace UnityEngine
         internal static void HierarchyChanged(GameObject go, bool wasActive)
         {
             if (!Lives(go) || wasActive == go.activeInHierarchy) return;
-            if (go.activeInHierarchy) ActivateTree(go); else { bool a = go.active; go.active = true; DeactivateTree(go); go.active = a; }
+            if (go.activeInHierarchy) ActivateTree(go); else DeactivateTree(go);
         }
 
         static void Halt(MonoBehaviour mb)
@@ -136,7 +135,7 @@ namespace UnityEngine
             if (obj.destroyed) return;
             if (obj is GameObject go)
             {
-                if (go.activeInHierarchy && !go.isAsset) { bool a = go.active; go.active = true; DeactivateTree(go); go.active = a; }
+                if (go.activeInHierarchy && !go.isAsset) DeactivateTree(go);
                 foreach (Transform t in go.transform.Subtree())
                     foreach (Component c in t.gameObject.components.ToArray())
                         if (c is MonoBehaviour mb && mb.awoken) Send(mb, "OnDestroy");

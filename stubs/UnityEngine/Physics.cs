@@ -90,6 +90,7 @@ namespace UnityEngine
         {
             List<Rigidbody> bodies = Engine.LiveObjects().OfType<Rigidbody>().ToList();
             foreach (Rigidbody rb in bodies)
+                // Re-setting the velocity applies constraints set after it.
                 if (!rb.isKinematic) { rb.velocity = rb.velocity; rb.transform.position = rb.transform.position + rb.velocity * dt; }
 
             List<Collider> all = Colliders().Where(c => !(c is WheelCollider)).ToList();
