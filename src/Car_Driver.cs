@@ -337,8 +337,15 @@ public class Car_Driver : MonoBehaviour
     {
         if (Mode == 1)
         {
-
-
+            if (Other.collider.CompareTag("TrafficCar"))
+            {
+                Debug.Log(Other);
+                PA.MspPrintMethod(4, -50);
+            }
+            else if (Other.collider.CompareTag("City"))
+            {
+                PA.MspPrintMethod(4, -50);
+            }
         }
     }
 

@@ -84,7 +84,7 @@ public class ChooseMap : MonoBehaviour {
     }
 
     /// <summary>
-    /// Free mode stores only the map and does not check unlocks.
+    /// Free mode stores the map and the scene and does not check unlocks.
     /// </summary>
     public void FreeModeMapClick()
     {
@@ -92,6 +92,7 @@ public class ChooseMap : MonoBehaviour {
 
       PlayerPrefs.SetInt("Map", MapNo);
 
+        PlayerPrefs.SetInt("Scene", 1);
 
         Hide_Ad();
 

@@ -968,8 +968,7 @@ public class Splash : MonoBehaviour
         ClickSound();
         for (int i = 1; i < 4; i++)
         {
-            // The inner loop covers routes 1 to 4, while the other loops cover 1 to 5.
-            for (int j = 1; j < 5; j++)
+            for (int j = 1; j < 6; j++)
             {
                 RoutesLocks[i - 1].Locks[j - 1].transform.parent.gameObject.SetActive(false);
             }

@@ -124,6 +124,9 @@ public class DrivingTests : Driving
         Drive(1, 3);
         Assert.Contains("animation Play: MsgGoodSignal ShowGoodSignal", Printed);
         Assert.Equal(300, XP);
+        Do("brake 1", "wait 3", "brake 0", "PlayArea.Gear_Click", "wait 0.3");
+        Drive(1, 10);
+        Assert.Equal((200, 2), (XP, Mistakes));
     }
 
     [Fact]

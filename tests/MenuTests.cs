@@ -280,10 +280,10 @@ public class MenuTests : World
         Do("Splash.BusSelectClick", "Splash.Career_Mode", "Splash.BusSelectClick", "Splash.WeatherClick 3", "Splash.WeatherCloseClick");
         Assert.Equal(3, PlayerPrefs.GetInt("Weather"));
         Assert.False(s.RoutesLocks[0].Locks[3].transform.parent.gameObject.activeSelf);
-        Assert.True(s.RoutesLocks[0].Locks[4].transform.parent.gameObject.activeSelf);
+        Assert.False(s.RoutesLocks[0].Locks[4].transform.parent.gameObject.activeSelf);
         Assert.Equal("WeatherClose", s.SplashAnim.lastPlayed);
         Do("Map3.FreeModeMapClick");
-        Assert.Equal(3, PlayerPrefs.GetInt("Map"));
+        Assert.Equal(new[] { 3, 1 }, new[] { "Map", "Scene" }.Select(PlayerPrefs.GetInt));
         Assert.Equal("Loading", Engine.ActiveScene);
     }
 
