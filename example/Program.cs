@@ -44,6 +44,8 @@ public static class Host
                 case "throttle": Car().throttleInput = Number(words[1]); break;
                 case "brake": Car().brakeInput = Number(words[1]); break;
                 case "steer": Car().steerInput = Number(words[1]); break;
+                case "handbrake": Car().handbrakeInput = Number(words[1]); break;
+                case "indicators": Car().indicatorsOn = (RCC_CarControllerV3.IndicatorsOn)Enum.Parse(typeof(RCC_CarControllerV3.IndicatorsOn), words[1]); break;
                 default: Press(words[0], words.Length > 1 ? words[1] : null); break;
             }
             Engine.Step(Frame);
@@ -83,6 +85,13 @@ public static class Host
         m.Invoke(target, args);
     }
 
+    /// <summary>A dashboard needle's z angle, signed as it was set.</summary>
+    static string Needle(GameObject needle)
+    {
+        float z = needle.transform.eulerAngles.z;
+        return (z > 180 ? z - 360 : z).ToString("F1", CultureInfo.InvariantCulture);
+    }
+
     /// <summary>What the screen shows.</summary>
     static void Look()
     {
@@ -98,6 +107,8 @@ public static class Host
                 RawImage r when r.enabled => "image: " + (r.texture ? r.texture.name : "none"),
                 Image i when i.enabled => "fill: " + i.fillAmount.ToString("F2", CultureInfo.InvariantCulture),
                 Slider s => "slider: " + s.value.ToString("F2", CultureInfo.InvariantCulture),
+                Bus_Interior d when d.enabled => "dashboard: rpm needle " + Needle(d.RPMNeedle) + ", speed needle " + Needle(d.KMHNeedle)
+                    + ", park lamp " + d.ParkLight.color + ", headlight lamp " + d.Headlight.color + ", indicators " + d.LeftIndicator.color + "/" + d.RightIndicator.color,
                 RCC_CarControllerV3 car when !car.AIController => "vehicle at " + car.transform.position + ", speed " + car.speed.ToString("F1", CultureInfo.InvariantCulture),
                 _ => null
             };

@@ -170,6 +170,7 @@ public static partial class Scenes
         GameObject showroom = Make("Showroom");
         s.Bus = Enumerable.Range(1, 4).Select(i => Display("Bus" + i, showroom)).ToArray();
         s.Taxi = Enumerable.Range(1, 2).Select(i => Display("Taxi" + i, showroom)).ToArray();
+        foreach (GameObject taxi in s.Taxi) taxi.SetActive(false);
         s.HPPower = new[] { 250, 300, 350, 420 };
         s.Torque = new[] { 900, 1100, 1300, 1600 };
         s.TotalPassenger = new[] { 30, 40, 45, 55 };

@@ -108,14 +108,12 @@ public class ControlsTests : Driving
         Assert.Equal(360 - Car.speed * 1.9f, dash.KMHNeedle.transform.eulerAngles.z, 1);
         Assert.Equal(Color.green, dash.Headlight.color);
         Assert.Equal(Color.white, dash.ParkLight.color);
-        Car.handbrakeInput = 1;
-        Car.indicatorsOn = RCC_CarControllerV3.IndicatorsOn.Left;
         RCC_Settings.Instance.units = RCC_Settings.Units.MPH;
-        Do("wait 0.02");
-        Assert.Equal(Color.red, dash.ParkLight.color);
-        Assert.Equal(new Color(1, 0.5f, 0), dash.LeftIndicator.color);
-        Assert.Equal(Color.white, dash.RightIndicator.color);
+        Do("handbrake 1", "indicators Left", "look");
+        Assert.Contains(Printed, l => l.Contains("Interior dashboard:") && l.Contains("park lamp " + Color.red) && l.Contains("indicators " + new Color(1, 0.5f, 0) + "/" + Color.white));
         Assert.Equal(360 - Car.speed * 1.9f * 0.62f, dash.KMHNeedle.transform.eulerAngles.z, 1);
+        Do("handbrake 0", "indicators Off");
+        Assert.Equal(new[] { Color.white, Color.white, Color.white }, new[] { dash.ParkLight.color, dash.LeftIndicator.color, dash.RightIndicator.color });
         RCC_Settings.Instance.uiType = RCC_Settings.UIType.None;
         Do("wait 0.02");
         Assert.False(dash.gameObject.activeSelf || dash.enabled);

@@ -80,6 +80,7 @@ public class MenuTests : World
     public void J7_ChoosingAndBrowsingVehicles()
     {
         Splash s = Menu();
+        Assert.Equal(new[] { true, false, false }, new[] { s.Bus[0], s.Taxi[0], s.Taxi[1] }.Select(g => g.activeSelf));
         Do("Splash.Choose_Bus_Taxi_Click");
         Assert.Equal(1, PlayerPrefs.GetInt("SelectVehical"));
         Assert.Equal("Taxi", s.ChooseBusTaxi.text);

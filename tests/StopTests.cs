@@ -52,6 +52,23 @@ public class StopTests : Driving
     }
 
     [Fact]
+    public void J17_PassengersWalkingOutStayAtTheStopTheBusLeaves()
+    {
+        Start(true, false, 1, 4);
+        Do("PlayArea.SeatbeltClick", "wait 0.5");
+        DriveToStop();
+        ServeStop();
+        DriveToStop();
+        ServeStop();
+        Vector3 stop = Car.transform.position;
+        SWS.splineMove walker = UnityEngine.Object.FindObjectsOfType<SWS.splineMove>().First(w => !w.Walk_in && w.pathContainer != null);
+        Drive(1, 6);
+        Assert.True(Vector3.Distance(stop, Car.transform.position) > 30);
+        Assert.False(walker.gameObject.activeSelf);
+        Assert.True(Vector3.Distance(stop, walker.transform.position) < 15);
+    }
+
+    [Fact]
     public void J18_TaxiStopsTakeOnePassengerAndLetOneOut()
     {
         Start(true, true, 1, 2);

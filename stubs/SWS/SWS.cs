@@ -16,9 +16,10 @@ namespace SWS
     }
 
     /// <summary>
-    /// Walks the path at speed. Walk_in is the project's own addition: at the last waypoint the walker
-    /// is handed back to the level, to DespawnCharacter (bus) or DespawnCharacterTaxi (taxi) when it
-    /// walked in, to DespawnoutCharacter when it walked out.
+    /// Walks the path at speed, through its points where they lay when the walk started. Walk_in is
+    /// the project's own addition: at the last waypoint the walker is handed back to the level, to
+    /// DespawnCharacter (bus) or DespawnCharacterTaxi (taxi) when it walked in, to
+    /// DespawnoutCharacter when it walked out.
     /// </summary>
     public class splineMove : MonoBehaviour
     {
@@ -26,21 +27,21 @@ namespace SWS
         public bool moveToPath;
         public float speed = 1.5f;
         public bool Walk_in;
-        List<Transform> points;
+        List<Vector3> points;
         int next;
 
         public void StartMove()
         {
-            points = pathContainer.Waypoints();
+            points = pathContainer.Waypoints().ConvertAll(p => p.position);
             next = 0;
-            if (!moveToPath && points.Count > 0) { transform.position = points[0].position; next = 1; }
+            if (!moveToPath && points.Count > 0) { transform.position = points[0]; next = 1; }
         }
 
         void Update()
         {
             if (points == null) return;
             if (next >= points.Count) { points = null; Arrive(); return; }
-            Vector3 target = points[next].position, d = target - transform.position;
+            Vector3 target = points[next], d = target - transform.position;
             float step = speed * Time.deltaTime;
             if (d.magnitude <= step) { transform.position = target; next++; }
             else { transform.LookAt(target); transform.position = transform.position + d.normalized * step; }
