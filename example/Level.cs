@@ -132,7 +132,7 @@ public static partial class Scenes
         ml.ParkPosList = maps.Contains(1) ? Stops(1) : none;
         ml.ParkPos_1List = maps.Contains(2) ? Stops(2) : none;
         ml.ParkPos_2List = maps.Contains(3) ? Stops(3) : none;
-        ml.Skybox_Mat = new[] { "Day", "Fog", "Snow", "Night" }.Select(n => new Material("Sky" + n)).ToArray();
+        ml.Skybox_Mat = new[] { "Day", "Fog", "Night", "Snow" }.Select(n => new Material("Sky" + n)).ToArray();
         ml.Rain = Make("Rain", world);
         ml.Rain.SetActive(false);
         ml.Snow = Make("Snow", world);

@@ -197,6 +197,7 @@ public static partial class Scenes
         logo.AddComponent<UISprite>().enabled = false;
         TweenPosition slide = logo.AddComponent<TweenPosition>();
         slide.from = new Vector3(-800, 200, 0);
+        slide.to = new Vector3(0, 200, 0);
         logo.AddComponent<Tween>().Back = Make("Back", ui);
         logo.GetComponent<Tween>().Back.SetActive(false);
     }

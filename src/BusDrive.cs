@@ -62,8 +62,9 @@ public class BusDrive : MonoBehaviour
         if ((int)RCCV3.speed > 0)
         {
             // Distance counts only while the truncated speed is at least 1, so creeping below that
-            // adds nothing to the total.
-            runDistance += RCCV3.speed * Time.deltaTime;
+            // adds nothing to the total. km/h times seconds is turned into the 1/10000 km that
+            // Total_KM holds.
+            runDistance += RCCV3.speed * Time.deltaTime / 3600f * 10000f;
         }
         if (Mode == 1)
         {

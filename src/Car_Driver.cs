@@ -67,11 +67,11 @@ public class Car_Driver : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // The cast truncates, so readings below 1 add nothing. Otherwise speed × seconds
-        // accumulates, e.g. 36 for 2 s adds 72.
+        // The cast truncates, so readings below 1 add nothing. Otherwise km/h × seconds is turned
+        // into the 1/10000 km that Total_KM holds, e.g. 36 for 2 s adds 200.
         if ((int)RCCV3.speed > 0)
         {
-            runDistance += RCCV3.speed * Time.deltaTime;
+            runDistance += RCCV3.speed * Time.deltaTime / 3600f * 10000f;
         }
 
         if (Mode == 1)

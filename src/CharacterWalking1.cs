@@ -101,7 +101,7 @@ public class CharacterWalking1 : MonoBehaviour
        
         if (AheadPlayer == false)
         {
-            gameObject.transform.position = new Vector3(transform.position.y, transform.rotation.x, transform.rotation.z);
+            gameObject.transform.position = MyStartPosition;
             curentObj = 0;
         }
     }

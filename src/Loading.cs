@@ -35,13 +35,16 @@ public class Loading : MonoBehaviour {
 	}
 	public void change_Map()
 	{
-		// Map 1 loads "Playarea", and maps 2 and 3 both load "main".
+		// Map 1 loads "Playarea", and maps 2 and 3 both load "main"; any other map goes back to the
+		// menu.
 		if (PlayerPrefs.GetInt ("Map") == 1) {		
 			ASY = SceneManager.LoadSceneAsync ("Playarea");
 		}else if (PlayerPrefs.GetInt ("Map") == 2) {
 			ASY = SceneManager.LoadSceneAsync ("main");
 		}else if (PlayerPrefs.GetInt ("Map") == 3) {
 			ASY = SceneManager.LoadSceneAsync ("main");
+		}else {
+			ASY = SceneManager.LoadSceneAsync ("Splash");
 		}
 	}
 	IEnumerator Hide_Ad()

@@ -133,7 +133,7 @@ public class Map_Level : MonoBehaviour
             {
                 AmountCars.amount = 8;
                 RenderSettings.fog = false;
-                RenderSettings.skybox = Skybox_Mat[3];
+                RenderSettings.skybox = Skybox_Mat[2];
             }
             else if (PlayerPrefs.GetInt("Weather") == 3)
             {
@@ -146,7 +146,7 @@ public class Map_Level : MonoBehaviour
             {
                 AmountCars.amount = 8;
                 RenderSettings.fog = false;
-                RenderSettings.skybox = Skybox_Mat[2];
+                RenderSettings.skybox = Skybox_Mat[3];
                 Snow.SetActive(true);
             }
 

@@ -578,7 +578,7 @@ public class PlayArea : MonoBehaviour
             bg.GamewinPlay();
         }
 
-        GameOver = false;
+        GameOver = true;
         RCCV3.KillOrStartEngine();
         PlayerBus.GetComponent<Rigidbody>().velocity = Vector3.zero;
         PassengerTxt.text = TotalPassenger.ToString();

@@ -131,14 +131,16 @@ public class Splash : MonoBehaviour
         float Km = (float)PlayerPrefs.GetInt("Total_KM") / 10000.0f;
         KMTxt.text = Km.ToString("F2");
         System.TimeSpan ts = new System.TimeSpan();
-        // Total_HR holds seconds. Only the hour and minute components are shown, and minutes are
+        // Total_HR holds seconds. Whole hours and the minute component are shown, and minutes are
         // not padded, so 3725 seconds shows as "1.2".
         ts = System.TimeSpan.FromSeconds(PlayerPrefs.GetFloat("Total_HR"));
-        int hours = ts.Hours;
+        int hours = (int)ts.TotalHours;
         int minutes = ts.Minutes;
         HRTxt.text = hours + "." + minutes;
         ControlleR();
-        KMH();
+        // Shows the saved unit as KMH leaves it (0 km/h, 1 mph) without flipping it.
+        KMHimg.enabled = PlayerPrefs.GetInt("MeterUnit") == 0;
+        MPHimg.enabled = PlayerPrefs.GetInt("MeterUnit") == 1;
         SetRouteLocks();
         if (PlayerPrefs.GetInt("AutoStart") == 0)
         {
@@ -712,14 +714,16 @@ public class Splash : MonoBehaviour
     public void Buy_Bus()
     {
         ClickSound();
-        // The bus price is its BusXP value. XP is deducted before the lock key is set, and nothing
-        // changes if the balance is short.
-        int Amt = BusXP[CurrentBus];
+        // The price is the shown vehicle's BusXP value. XP is deducted before the lock key is set,
+        // and nothing changes if the balance is short. In the taxi view the taxi is bought.
+        bool taxi = PlayerPrefs.GetInt("SelectVehical") == 1;
+        int Amt = BusXP[taxi ? CurrentTaxi : CurrentBus];
         if (PlayerPrefs.GetInt("Total_XP") >= Amt)
         {
             PlayerPrefs.SetInt("Total_XP", PlayerPrefs.GetInt("Total_XP") - Amt);
-            PlayerPrefs.SetInt("Bus_" + CurrentBus + "Lock", 1);
-            SelectB.SetActive(true);
+            PlayerPrefs.SetInt(taxi ? "Taxi_" + CurrentTaxi + "Lock" : "Bus_" + CurrentBus + "Lock", 1);
+            SelectB.SetActive(!taxi);
+            TaxiSelect.SetActive(taxi);
             Buy.SetActive(false);
             FBShareUnlock.SetActive(false);
             // Uses grouping, so 12500 shows as "12,500".
@@ -736,7 +740,7 @@ public class Splash : MonoBehaviour
     }
     public void ShowFBBus()
     {
-        PlayerPrefs.SetInt("Bus_1Lock", 1);
+        PlayerPrefs.SetInt(PlayerPrefs.GetInt("SelectVehical") == 1 ? "Taxi_1Lock" : "Bus_1Lock", 1);
         FBShareUnlock.SetActive(false);
     }
     public void BusSelectClick()
@@ -787,6 +791,7 @@ public class Splash : MonoBehaviour
         else
         {
             SelectB.SetActive(false);
+            TaxiSelect.SetActive(false);
             Buy.SetActive(true);
             UnlockBus.SetActive(true);
             if (CurrentTaxi == 1)

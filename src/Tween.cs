@@ -14,12 +14,12 @@ public class Tween : MonoBehaviour
         Tweenpos = this.GetComponent<TweenPosition>();
 
         // The sprite's placed x becomes the tween's end, and the sprite is moved to the tween's
-        // start x before playing.
+        // start x and slides back to the placed x.
         Vector3 pos = SpriteUi.gameObject.transform.localPosition;
         Tweenpos.to.x = pos.x;
         pos.x = Tweenpos.from.x;
         SpriteUi.gameObject.transform.localPosition = pos;
-        Tweenpos.PlayReverse();
+        Tweenpos.PlayForward();
         SpriteUi.enabled = true;
 
         Back.SetActive(true);

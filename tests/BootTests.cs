@@ -38,6 +38,7 @@ public class BootTests : World
     [InlineData(0, 0, "Splash")]
     [InlineData(1, 1, "Playarea")]
     [InlineData(1, 3, "main")]
+    [InlineData(1, 0, "Splash")]
     public void J3_LoadingCountsToAHundredThenOpensTheScene(int scene, int map, string next)
     {
         Menu();

@@ -140,6 +140,8 @@ public class ControlsTests : Driving
         Assert.False(behind.activeSelf);
         Do("throttle 1", "wait 8");
         Assert.False(ahead.activeSelf);
+        Do("throttle 0", "brake 1", "wait 4", "brake 0", "PlayArea.Gear_Click", "wait 0.3", "throttle 1", "wait 14");
+        Assert.True(ahead.activeSelf);
     }
 
     [Fact]
@@ -160,5 +162,8 @@ public class ControlsTests : Driving
         Do("wait 10");
         Assert.Equal(0, walker.rs);
         Assert.Equal(2, walker.curentObj);
+        Vector3 start = Obj("WalkPath").transform.position;
+        Do("CharacterWalking1.ResetMe");
+        Assert.InRange(Vector3.Distance(start, walker.transform.position), 0, 0.1f);
     }
 }

@@ -37,7 +37,7 @@ public class DrivingTests : Driving
         Start(false, true, 2, weather: "Night_Click");
         Assert.Equal("Taxi_1(Clone)", Play.PlayerBus.name);
         Assert.Equal(Scenes.Starts[1], Play.PlayerBus.transform.position);
-        Assert.Same(Level.Skybox_Mat[3], RenderSettings.skybox);
+        Assert.Same(Level.Skybox_Mat[2], RenderSettings.skybox);
         Assert.Equal(8, Level.AmountCars.amount);
         Assert.True(Play.GameOver);
         Assert.Null(Find<Arrow>());
@@ -77,7 +77,8 @@ public class DrivingTests : Driving
 
         Do("PlayArea.HomeClick", "wait 4.5");
         Assert.Equal("Splash", Engine.ActiveScene);
-        Assert.InRange(PlayerPrefs.GetInt("Total_KM"), 60, 100);
+        Assert.InRange(PlayerPrefs.GetInt("Total_KM"), 170, 270);
+        Assert.Equal("0.02", Find<Splash>().KMTxt.text);
         Assert.InRange(PlayerPrefs.GetFloat("Total_HR"), 8.5f, 9.5f);
     }
 

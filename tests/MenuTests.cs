@@ -39,15 +39,18 @@ public class MenuTests : World
     }
 
     [Fact]
-    public void J5_TheUnitsImageShowsTheValueTheKeyLeftAndLaterMenusKeepTheMusicChoice()
+    public void J5_LaterMenusKeepTheUnitAndMusicChoices()
     {
         Splash s = Menu();
-        Assert.True(s.KMHimg.enabled);
-        Assert.Equal(0, PlayerPrefs.GetInt("MeterUnit"));
-        Do("Splash.musicOnOff");
+        Assert.True(s.MPHimg.enabled && !s.KMHimg.enabled);
+        Assert.Equal(1, PlayerPrefs.GetInt("MeterUnit"));
+        Assert.DoesNotContain("audio play: BTSound", Printed);
+        Do("Splash.KMH", "Splash.musicOnOff");
         Engine.LoadScene("Splash");
         Do("wait 0.1");
         s = Find<Splash>();
+        Assert.Equal(0, PlayerPrefs.GetInt("MeterUnit"));
+        Assert.True(s.KMHimg.enabled && !s.MPHimg.enabled);
         Assert.False(BGSound.Instance.BackGroundSound.isPlaying);
         Assert.Equal("bt_blank", s.Sound.spriteName);
         Assert.Equal("bt_select", s.M_OnOff.spriteName);
@@ -133,10 +136,28 @@ public class MenuTests : World
     }
 
     [Fact]
-    public void J8_TheShareUnlockOpensBusOne()
+    public void J8_ALockedTaxiIsBoughtAsATaxi()
     {
+        PlayerPrefs.SetInt("Taxi_1Lock", 0);
+        PlayerPrefs.SetInt("Total_XP", 6000);
         Splash s = Menu();
-        Do("Splash.BusRightClick", "Splash.ShowFBBus");
+        Do("Splash.Choose_Bus_Taxi_Click", "Splash.BusRightClick");
+        Assert.True(s.Buy.activeSelf);
+        Assert.False(s.TaxiSelect.activeSelf);
+        Do("Splash.Buy_Bus");
+        Assert.Equal(new[] { 1, 0, 1000 }, new[] { "Taxi_1Lock", "Bus_1Lock", "Total_XP" }.Select(PlayerPrefs.GetInt));
+        Assert.True(s.TaxiSelect.activeSelf);
+        Assert.False(s.SelectB.activeSelf || s.Buy.activeSelf);
+    }
+
+    [Fact]
+    public void J8_TheShareUnlockOpensTaxiOneOrBusOne()
+    {
+        PlayerPrefs.SetInt("Taxi_1Lock", 0);
+        Splash s = Menu();
+        Do("Splash.Choose_Bus_Taxi_Click", "Splash.BusRightClick", "Splash.ShowFBBus");
+        Assert.Equal(new[] { 1, 0 }, new[] { "Taxi_1Lock", "Bus_1Lock" }.Select(PlayerPrefs.GetInt));
+        Do("Splash.Choose_Bus_Taxi_Click", "Splash.BusRightClick", "Splash.ShowFBBus");
         Assert.Equal(1, PlayerPrefs.GetInt("Bus_1Lock"));
         Assert.False(s.FBShareUnlock.activeSelf);
     }
@@ -153,9 +174,9 @@ public class MenuTests : World
         Assert.Equal("steering_select", s.Sterring_Button.spriteName);
 
         Do("Splash.KMH");
-        Assert.Equal(1, PlayerPrefs.GetInt("MeterUnit"));
-        Assert.True(s.MPHimg.enabled);
-        Assert.False(s.KMHimg.enabled);
+        Assert.Equal(0, PlayerPrefs.GetInt("MeterUnit"));
+        Assert.True(s.KMHimg.enabled);
+        Assert.False(s.MPHimg.enabled);
         Do("Splash.AutoStartClick");
         Assert.Equal(1, PlayerPrefs.GetInt("AutoStart"));
         Assert.False(s.AutoStartImg.enabled);
@@ -312,7 +333,7 @@ public class MenuTests : World
         Splash s = Menu();
         float start = s.Bus[0].transform.eulerAngles.y;
         GameObject logo = Obj("Logo");
-        Assert.Equal(-800, logo.transform.localPosition.x);
+        Assert.InRange(logo.transform.localPosition.x, -799, -1);
         Assert.Equal(0, logo.GetComponent<TweenPosition>().to.x);
         Assert.True(logo.GetComponent<UISprite>().enabled);
         Assert.True(logo.GetComponent<Tween>().Back.activeSelf);
@@ -320,6 +341,7 @@ public class MenuTests : World
         Assert.Equal(96, Obj("PlayButton").GetComponent<RectTransform>().sizeDelta.y, 3);
 
         Do("wait 1");
+        Assert.Equal(new Vector3(0, 200, 0), logo.transform.localPosition);
         Assert.Equal(start + 5, s.Bus[0].transform.eulerAngles.y, 1);
         UnityEngine.UI.RawImage tap = Obj("TapToStart").GetComponent<UnityEngine.UI.RawImage>();
         Assert.Equal(0.5f, tap.color.a, 1);

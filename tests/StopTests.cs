@@ -86,6 +86,8 @@ public class StopTests : Driving
         Do("wait 6");
         Assert.Equal(2, Play.TotalPassenger);
         Assert.False(walker.gameObject.activeSelf);
+        Do("PlayArea.HomeClick", "wait 4.5");
+        Assert.InRange(PlayerPrefs.GetInt("Total_KM"), 1550, 1650);
     }
 
     [Fact]

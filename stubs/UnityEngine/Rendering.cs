@@ -11,9 +11,9 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
-        /// <summary>The box the renderer covers, centred on the transform's position (set by the host).</summary>
+        /// <summary>The box the renderer covers, centred on the transform's position (set by the host); empty on an inactive object.</summary>
         public Vector3 size = Vector3.one;
-        public Bounds bounds { get { return new Bounds(transform.position, size); } }
+        public Bounds bounds { get { return gameObject.activeInHierarchy ? new Bounds(transform.position, size) : new Bounds(Vector3.zero, Vector3.zero); } }
     }
 
     public class Material : Object
