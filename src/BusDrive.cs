@@ -33,7 +33,7 @@ public class BusDrive : MonoBehaviour
 
     float Value;
     int Mode;
-    int M;
+    int HeadLightState;
     bool hited = true;
     bool[] Wheel = new bool[4];
     float Speed = 0.4f;
@@ -262,17 +262,17 @@ public class BusDrive : MonoBehaviour
             {
                 if (TrafficLight)
                 {
-                    TSTrafficLight TS = Other.GetComponentInParent<TSTrafficLight>();
+                    TSTrafficLight lightsController = Other.GetComponentInParent<TSTrafficLight>();
                     // Only red and green are scored; any other light leaves TrafficLight set, so a
                     // later brake signal can still score.
-                    if (TS.lights[TS.lightToPlay].lightType == TSTrafficLight.LightType.Red)
+                    if (lightsController.lights[lightsController.lightToPlay].lightType == TSTrafficLight.LightType.Red)
                     {
                         // Running a red light costs 50 and a green one earns 50, and each is
                         // scored only once per TrafficLight trigger.
                         PA.MspPrintMethod(2, -50);
                         TrafficLight = false;
                     }
-                    else if (TS.lights[TS.lightToPlay].lightType == TSTrafficLight.LightType.Green)
+                    else if (lightsController.lights[lightsController.lightToPlay].lightType == TSTrafficLight.LightType.Green)
                     {
                         PA.MspPrintMethod(1, 50);
                         TrafficLight = false;
@@ -344,16 +344,16 @@ public class BusDrive : MonoBehaviour
 
     public void HeadLightOnOff()
     {
-        // M alternates between 0 and 1, so each call flips the headlight state.
-        if (M == 0)
+        // HeadLightState alternates between 0 and 1, so each call flips the headlight state.
+        if (HeadLightState == 0)
         {
             HeadLight.SetActive(true);
-            M = 1;
+            HeadLightState = 1;
         }
-        else if (M == 1)
+        else if (HeadLightState == 1)
         {
             HeadLight.SetActive(false);
-            M = 0;
+            HeadLightState = 0;
         }
     }
 

@@ -39,7 +39,7 @@ public class Car_Driver : MonoBehaviour
    public GameObject KMNeedle, RPMNeedle;
 
     public GameObject headLight;
-    int M;
+    int HeadLightState;
 
     public GameObject Driver;
     public Camera Mirror;
@@ -322,9 +322,9 @@ public class Car_Driver : MonoBehaviour
             {
                 // Checked only at the moment of entry, with truncated speed. At 50.9 against a
                 // limit of 50 there is no penalty.
-                int SLS = Other.GetComponent<SpeedLimit>().Speed;
-                int SC = (int)GetComponent<RCC_CarControllerV3>().speed;
-                if (SC > SLS)
+                int Limit = Other.GetComponent<SpeedLimit>().Speed;
+                int currentSpeed = (int)GetComponent<RCC_CarControllerV3>().speed;
+                if (currentSpeed > Limit)
                 {
                     PA.MspPrintMethod(5, -50);
                 }
@@ -372,21 +372,21 @@ public class Car_Driver : MonoBehaviour
     }
 
     /// <summary>
-    /// M tracks the light: 0 off, 1 on. It starts at 0 to match headLight being deactivated in
-    /// Start.
+    /// HeadLightState tracks the light: 0 off, 1 on. It starts at 0 to match headLight being
+    /// deactivated in Start.
     /// </summary>
     public void HeadLightOnOff()
     {
-        if (M == 0)
+        if (HeadLightState == 0)
         {
             headLight.SetActive(true);
 
-            M = 1;
+            HeadLightState = 1;
         }
-        else if (M == 1)
+        else if (HeadLightState == 1)
         {
             headLight.SetActive(false);
-            M = 0;
+            HeadLightState = 0;
         }
     }
 }

@@ -80,9 +80,9 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
         // done, and any nonzero value skips it.
         if (PlayerPrefs.GetInt("FirstTime") == 0)
         {
-            for (int level = 1; level <= 3; level++)
+            for (int map = 1; map <= 3; map++)
             {
-                PlayerPrefs.SetInt("Map" + level + "RouteUnlock", 1);
+                PlayerPrefs.SetInt("Map" + map + "RouteUnlock", 1);
                 PlayerPrefs.SetInt("Current_Level", 1);
 
             }
@@ -256,12 +256,12 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
         BannerShow = true;
     }
 
-    private void B2Refresh()
+    private void RefreshBanner()
     {
         banner.Refresh();
     }
 
-    private void B2Destrouy()
+    private void DestroyBanner()
     {
         AndroidAdMob.Client.DestroyBanner(banner.id);
         banner = null;

@@ -63,7 +63,7 @@ public class PlayArea : MonoBehaviour
     private int OldTotalOnTimeStop;
     public int TotalXP;
     private int TotalStop;
-    private bool HandBrake;
+    private bool HardBrake;
     private bool seatbelt;
     private int CurrentTimeNo;
     private RCC_CarControllerV3 RCCV3;
@@ -266,10 +266,10 @@ public class PlayArea : MonoBehaviour
                 if (RCCV3.speed > 1)
                 {
                     BrakeSlider.value += Time.deltaTime * 0.25f;
-                    if (HandBrake == false && BrakeSlider.value > 0.65f)
+                    if (HardBrake == false && BrakeSlider.value > 0.65f)
                     {
                         MspPrintMethod(3, -50);
-                        HandBrake = true;
+                        HardBrake = true;
                     }
                 }
             }
@@ -281,7 +281,7 @@ public class PlayArea : MonoBehaviour
                 }
                 else
                 {
-                    HandBrake = false;
+                    HardBrake = false;
                 }
             }
         }

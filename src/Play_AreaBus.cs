@@ -5,7 +5,7 @@ using DG.Tweening;
 public class Play_AreaBus : MonoBehaviour {
     public RCC_Camera Rcc_Cam;
     public RCC_CarControllerV3 Rcc;
-    int i;
+    int HeadLightState;
 
 	void Start () {
 		
@@ -41,25 +41,25 @@ public class Play_AreaBus : MonoBehaviour {
 
     public void Head_Light()
     {
-        // i starts at 0, so the first press turns both beams off. Later presses cycle low → high →
-        // off.
-        if (i == 1)
+        // HeadLightState starts at 0, so the first press turns both beams off. Later presses cycle
+        // low → high → off.
+        if (HeadLightState == 1)
         {
             Rcc.lowBeamHeadLightsOn = true;
             Rcc.highBeamHeadLightsOn = false;
-            i = 2;
+            HeadLightState = 2;
         }
-        else if (i == 2)
+        else if (HeadLightState == 2)
         {
             Rcc.lowBeamHeadLightsOn = false;
             Rcc.highBeamHeadLightsOn = true;
-            i = 0;
+            HeadLightState = 0;
         }
-        else if (i == 0)
+        else if (HeadLightState == 0)
         {
             Rcc.highBeamHeadLightsOn = false;
             Rcc.lowBeamHeadLightsOn = false;
-            i = 1;
+            HeadLightState = 1;
         }
     }
 }

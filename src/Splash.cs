@@ -334,11 +334,11 @@ public class Splash : MonoBehaviour
             // Free mode enables it and Career_Mode disables it.
             RoutesLocks[i - 1].Locks[0].transform.parent.transform.parent.transform.parent.GetComponent<UIButton>().enabled = true;
         }
-        GameObject BGSoundObj = GameObject.Find("Add");
-        if (BGSoundObj)
+        GameObject ad = GameObject.Find("Add");
+        if (ad)
         {
-            GoogleMobileAdsDemoScript objBGSound = BGSoundObj.GetComponent<GoogleMobileAdsDemoScript>();
-            objBGSound.ShowBannerAds();
+            GoogleMobileAdsDemoScript adscript = ad.GetComponent<GoogleMobileAdsDemoScript>();
+            adscript.ShowBannerAds();
         }
         Anim["MainCamera"].speed = 1;
         Anim.CrossFade("MainCamera");
@@ -352,11 +352,11 @@ public class Splash : MonoBehaviour
         {
             RoutesLocks[i - 1].Locks[0].transform.parent.transform.parent.transform.parent.GetComponent<UIButton>().enabled = false;
         }
-        GameObject BGSoundObj = GameObject.Find("Add");
-        if (BGSoundObj)
+        GameObject ad = GameObject.Find("Add");
+        if (ad)
         {
-            GoogleMobileAdsDemoScript objBGSound = BGSoundObj.GetComponent<GoogleMobileAdsDemoScript>();
-            objBGSound.ShowBannerAds();
+            GoogleMobileAdsDemoScript adscript = ad.GetComponent<GoogleMobileAdsDemoScript>();
+            adscript.ShowBannerAds();
         }
         Anim["MainCamera"].speed = 1;
         Anim.CrossFade("MainCamera");
@@ -373,11 +373,11 @@ public class Splash : MonoBehaviour
         Anim["MainCamera"].speed = -0.8f;
         Anim["MainCamera"].time = Anim["MainCamera"].length;
         Anim.CrossFade("MainCamera");
-        GameObject BGSoundObj = GameObject.Find("Add");
-        if (BGSoundObj)
+        GameObject ad = GameObject.Find("Add");
+        if (ad)
         {
-            GoogleMobileAdsDemoScript objBGSound = BGSoundObj.GetComponent<GoogleMobileAdsDemoScript>();
-            objBGSound.HideBannerAds();
+            GoogleMobileAdsDemoScript adscript = ad.GetComponent<GoogleMobileAdsDemoScript>();
+            adscript.HideBannerAds();
         }
     }
     public void SettingClick()
