@@ -10,8 +10,8 @@ public class BTScale : MonoBehaviour
 	{
 		// Scale against a 1032x600 reference; the smaller ratio wins so the button keeps its
 		// aspect and fits both axes.
-		float wscale = (float)(parentsize.rect.width) / (float)(1032);
-		float hscale = (float)(parentsize.rect.height) / (float)(600);
+		float wscale = parentsize.rect.width / 1032f;
+		float hscale = parentsize.rect.height / 600f;
 		float scale= 0;
 		if(wscale < hscale){
 			scale = wscale;

@@ -20,7 +20,7 @@ public class GenerateCharacters : MonoBehaviour
         {
             RandomNO = Characters.Length - 1;
         }
-        GameObject go = (GameObject)Instantiate(Characters[RandomNO]);
+        GameObject go = Instantiate(Characters[RandomNO]);
 
         go.transform.position = transform.position;
         go.transform.localRotation = transform.rotation;

@@ -74,7 +74,7 @@ public class Map_Level : MonoBehaviour
         // Saved vehicle indexes are 0-based while resource names are 1-based, so index 0 loads
         // "Bus/Bus_1".
         int BusNo = PlayerPrefs.GetInt("Bus_");
-        int TaxiNo = PlayerPrefs.GetInt("Taxi_");;
+        int TaxiNo = PlayerPrefs.GetInt("Taxi_");
         // Only values 0 and 1 create a vehicle; any other value leaves Bus and Taxi null and the
         // placement below would fail.
         if (PlayerPrefs.GetInt("SelectVehical") == 0)

@@ -369,14 +369,14 @@ public class PlayArea : MonoBehaviour
 		if(gear == 1){
 
 			GearButton.GetComponent<RectTransform> ().pivot = new Vector2 (0.1f, -0.14f);
-            RCCV3.GetComponent<RCC_CarControllerV3>().StartCoroutine("ChangingGear", 0);
+            RCCV3.StartCoroutine("ChangingGear", 0);
 
 			gear = 0;
 
 		}else if(gear == 0){
 
 			GearButton.GetComponent<RectTransform> ().pivot = new Vector2 (0.1f, 1.24f);
-            RCCV3.GetComponent<RCC_CarControllerV3>().StartCoroutine("ChangingGear", -1);
+            RCCV3.StartCoroutine("ChangingGear", -1);
 
 			gear = 1;
 

@@ -128,12 +128,11 @@ public class Splash : MonoBehaviour
         XPTxt.text = PlayerPrefs.GetInt("Total_XP").ToString();
         // Total_KM is stored as an integer in units of 1/10000 km. For example, 25000 shows as
         // "2.50".
-        float Km = (float)PlayerPrefs.GetInt("Total_KM") / 10000.0f;
+        float Km = PlayerPrefs.GetInt("Total_KM") / 10000.0f;
         KMTxt.text = Km.ToString("F2");
-        System.TimeSpan ts = new System.TimeSpan();
         // Total_HR holds seconds. Whole hours and the minute component are shown, and minutes are
         // not padded, so 3725 seconds shows as "1.2".
-        ts = System.TimeSpan.FromSeconds(PlayerPrefs.GetFloat("Total_HR"));
+        System.TimeSpan ts = System.TimeSpan.FromSeconds(PlayerPrefs.GetFloat("Total_HR"));
         int hours = (int)ts.TotalHours;
         int minutes = ts.Minutes;
         HRTxt.text = hours + "." + minutes;
@@ -332,7 +331,7 @@ public class Splash : MonoBehaviour
         {
             // Walks three parents up from the first lock sprite to reach that route's UIButton.
             // Free mode enables it and Career_Mode disables it.
-            RoutesLocks[i - 1].Locks[0].transform.parent.transform.parent.transform.parent.GetComponent<UIButton>().enabled = true;
+            RoutesLocks[i - 1].Locks[0].transform.parent.parent.parent.GetComponent<UIButton>().enabled = true;
         }
         GameObject ad = GameObject.Find("Add");
         if (ad)
@@ -350,7 +349,7 @@ public class Splash : MonoBehaviour
         SplashAnim.CrossFade("BusOpen");
         for (int i = 1; i < 4; i++)
         {
-            RoutesLocks[i - 1].Locks[0].transform.parent.transform.parent.transform.parent.GetComponent<UIButton>().enabled = false;
+            RoutesLocks[i - 1].Locks[0].transform.parent.parent.parent.GetComponent<UIButton>().enabled = false;
         }
         GameObject ad = GameObject.Find("Add");
         if (ad)
