@@ -70,7 +70,6 @@ public class Splash : MonoBehaviour
     Animation Anim;
     public Button FreeButton;
     public TweenScale wether,Map,EnoughCoin;
-    int i;
     void Start()
     {
         Anim = GetComponent<Animation>();
